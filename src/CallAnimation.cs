@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CallAnimation : MonoBehaviour {
+	
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
