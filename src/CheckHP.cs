@@ -17,7 +17,7 @@ public class CheckHP : MonoBehaviour {
 				// Only objects tagged Target ask for a respawn.
 				if(gameObject.tag.Equals(targetName))
 				{
-					StartCoroutine(GameManager.Instance.CreateTargetObject());
+					GameManager.Instance.StartCoroutine(GameManager.Instance.CreateTargetObject());
 				}
 				
 				Destroy(gameObject);

@@ -13,6 +13,7 @@ public class CloudMove : MonoBehaviour {
 		args.Add("axis", "x");
 		// With pingPong the cloud drifts back and forth between its start and endPos.
 		args.Add("looptype", loopType);
+		args.Add("easetype", easeType);
 		args.Add("time", duration);
 		args.Add("position", endPos.position);
 		

@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// A destroyed target reappears at targetPos five seconds later.
 		yield return new WaitForSeconds(5);
-		Instantiate(targetObject, targetPos.position, Quaternion.identity);
+		targetHP = (Instantiate(targetObject, targetPos.position, Quaternion.identity) as GameObject).GetComponent<CheckHP>();
 	}
 	
 	void OnGUI()
