@@ -25,10 +25,7 @@ public class Sprite2D : MonoBehaviour {
 	protected MeshRenderer _meshRenderer;
 	protected float texWidth;
 	protected float texHeight;
-	/// <summary>
-	/// Holds world units per pixel.
-	/// </summary>
-	float pixelPerWorldUnit = 0;
+	float worldUnitsPerPixel = 0;
 	
 	void Awake () {
 		if(sourceCamera == null)
@@ -55,7 +52,7 @@ public class Sprite2D : MonoBehaviour {
 		texHeight = _meshRenderer.sharedMaterial.mainTexture.height;
 		
 		//원하는 해상도에서 1픽셀의 세계 사이즈를 계산
-		pixelPerWorldUnit = (sourceCamera.orthographicSize*2) / defCameraPixels;
+		worldUnitsPerPixel = (sourceCamera.orthographicSize*2) / defCameraPixels;
 		
 		// 메쉬를 생성하고 4개의 변과 x,y 좌표, 삼각형 생성. x,y 는 <시계방향>
 		Mesh mesh = new Mesh();
@@ -65,10 +62,10 @@ public class Sprite2D : MonoBehaviour {
 		if(spriteOrientation == SpriteOrientation.MiddleCenter)
 		{
 		 	mesh.vertices = new Vector3[] { 
-		 		new Vector3(-spriteSize.x, -spriteSize.y) * 0.5f * pixelPerWorldUnit,
-		 		new Vector3(-spriteSize.x, spriteSize.y) * 0.5f * pixelPerWorldUnit,
-		 		new Vector3(spriteSize.x, -spriteSize.y) * 0.5f * pixelPerWorldUnit,
-		 		new Vector3(spriteSize.x, spriteSize.y) * 0.5f * pixelPerWorldUnit
+		 		new Vector3(-spriteSize.x, -spriteSize.y) * 0.5f * worldUnitsPerPixel,
+		 		new Vector3(-spriteSize.x, spriteSize.y) * 0.5f * worldUnitsPerPixel,
+		 		new Vector3(spriteSize.x, -spriteSize.y) * 0.5f * worldUnitsPerPixel,
+		 		new Vector3(spriteSize.x, spriteSize.y) * 0.5f * worldUnitsPerPixel
 		 		};
 		}
 		else if(spriteOrientation == SpriteOrientation.LowerLeft)
@@ -76,10 +73,10 @@ public class Sprite2D : MonoBehaviour {
 		 	// The pivot sits at the quad's top-left corner, and the sprite extends right and down
 		 	// from it.
 		 	mesh.vertices = new Vector3[] { 
-		 		new Vector3(0, -spriteSize.y) * pixelPerWorldUnit,
-		 		new Vector3(0, 0) * pixelPerWorldUnit,
-		 		new Vector3(spriteSize.x, -spriteSize.y) * pixelPerWorldUnit,
-		 		new Vector3(spriteSize.x, 0) * pixelPerWorldUnit
+		 		new Vector3(0, -spriteSize.y) * worldUnitsPerPixel,
+		 		new Vector3(0, 0) * worldUnitsPerPixel,
+		 		new Vector3(spriteSize.x, -spriteSize.y) * worldUnitsPerPixel,
+		 		new Vector3(spriteSize.x, 0) * worldUnitsPerPixel
 		 		};
 		}
 
