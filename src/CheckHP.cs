@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CheckHP : MonoBehaviour {
 	public float hp = 150;
-	string targetName = "Target";
+	string targetTag = "Target";
 	
 	void OnCollisionEnter(Collision collision)
 	{
@@ -15,7 +15,7 @@ public class CheckHP : MonoBehaviour {
 			if(hp <= 0)
 			{
 				// Only objects tagged Target ask for a respawn.
-				if(gameObject.tag.Equals(targetName))
+				if(gameObject.tag.Equals(targetTag))
 				{
 					GameManager.Instance.StartCoroutine(GameManager.Instance.CreateTargetObject());
 				}
